@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class NPCPassingController : MonoBehaviour
+{
+	public float speed;
+}

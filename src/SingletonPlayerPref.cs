@@ -1,0 +1,6 @@
+public class SingletonPlayerPref
+{
+	public static SingletonPlayerPref Instance = new SingletonPlayerPref();
+
+	public bool ShouldFadeIn = true;
+}
