@@ -33,7 +33,7 @@ public class Program
 
 		new GameObject("PlayAgain").AddComponent<GameOver>();
 		new GameObject("ReturnToMenu").AddComponent<GameOver>();
-		GameObject wheels = new GameObject("Wheels");
+		GameObject wheels               = new GameObject("Wheels");
 		NPCPassingController[] buildings = { new GameObject("Building").AddComponent<NPCPassingController>(), new GameObject("Building").AddComponent<NPCPassingController>() };
 		wheels.AddComponent<IncreaseRotationVelocity>().buildings = buildings;
 

@@ -36,7 +36,7 @@ public class ProgramTests
 	[Fact]
 	public void SpawnMultiplePlacesTwoEnemiesOnDifferentLanesAndOneWhenOnlyOneIsFree()
 	{
-		string output = Run("OnSpawnMultipleEnemies\nOnSpawnMultipleEnemies\nOnSpawnMultipleEnemies\n");
+		string output  = Run("OnSpawnMultipleEnemies\nOnSpawnMultipleEnemies\nOnSpawnMultipleEnemies\n");
 		string[] lanes = Regex.Matches(output.Split("posted")[1], Enemy).Select(m => m.Groups[1].Value).ToArray();
 		Assert.Equal(2, lanes.Distinct().Count());
 		Assert.EndsWith(", 5 enemies\n", output);
