@@ -149,7 +149,7 @@ public class EnemyPool : MonoBehaviour
 
 		if(enemyBehaviour.EnemyAnimationComponent != null)
 		{
-			enemyBehaviour.EnemyAnimationComponent.GetComponent<Animation>().CrossFade(enemyBehaviour.RunAnimationName, 0.1f);
+			enemyBehaviour.EnemyAnimationComponent.CrossFade(enemyBehaviour.RunAnimationName, 0.1f);
 			enemyBehaviour.EnemyAnimationComponent[enemyBehaviour.RunAnimationName].speed = enemyBehaviour.RunAnimationSpeed;
 		}
 	}
